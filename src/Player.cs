@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+    public static bool morreu;
+    public static int vida;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class respawinimigos : MonoBehaviour
+{
+    public static int wave;
+    public static int highscore;
+}
