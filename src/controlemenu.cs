@@ -94,7 +94,7 @@ public class controlemenu : MonoBehaviour
         
         highscore.text = "HIGHSCORE: " + highscoreint.ToString("#00000000");
         mutar = PlayerPrefs.GetInt("musicafundo");
-        if(mutar == 0)
+        if(mutar == 0 && !Advertisement.isShowing)
         {
             bttmutar.sprite = Resources.Load<Sprite>("mutar");
             AudioListener.volume = 1;
