@@ -76,8 +76,8 @@ public class baixo : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     public void atirar()
     {
-        Instantiate(tiro, new Vector3(lugartiro.transform.position.x , lugartiro.transform.position.y , lugartiro.transform.position.z), Quaternion.identity);
-        tiro.transform.localScale = new Vector3(.21f,.06f,.13f);
+        GameObject disparo = Instantiate(tiro, new Vector3(lugartiro.transform.position.x , lugartiro.transform.position.y , lugartiro.transform.position.z), Quaternion.identity);
+        disparo.transform.localScale = new Vector3(.21f,.06f,.13f);
         StartCoroutine(tempoluz());
     }
     IEnumerator tempoluz()

@@ -54,7 +54,7 @@ public class btbarril : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             
             if (!Player.morreu)
             {
-                if (amobarril > 0)
+                if (amobarril > 0 && respawinimigos.wave >= 6)
                 {
                     tiros.clip = Resources.Load<AudioClip>("dropbarril");
                     tiros.Play();
