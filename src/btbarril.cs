@@ -58,7 +58,7 @@ public class btbarril : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 {
                     tiros.clip = Resources.Load<AudioClip>("dropbarril");
                     tiros.Play();
-                    GameObject atirei = Instantiate(barril) as GameObject;
+                    GameObject atirei = Instantiate(barril);
                     atirei.transform.position = new Vector3(direcao.transform.position.x, direcao.transform.position.y, direcao.transform.position.z);
                     amobarril--;
                 }
@@ -81,7 +81,7 @@ public class btbarril : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 {
                     tiros.clip = Resources.Load<AudioClip>("dropbarril");
                     tiros.Play();
-                    GameObject atirei = Instantiate(barril) as GameObject;
+                    GameObject atirei = Instantiate(barril);
                     atirei.transform.position = new Vector3(direcao.transform.position.x, direcao.transform.position.y, direcao.transform.position.z);
                     amobarril--;
                 }
