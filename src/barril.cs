@@ -28,25 +28,25 @@ public class barril : MonoBehaviour
         if(collision.gameObject.tag == "tiro")
         {
             barrilanim.SetTrigger("explodiu");
-            Instantiate(someplosao, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(someplosao, Vector3.zero, Quaternion.identity);
             destroitempo = true;
         }
         if (collision.gameObject.tag == "explosao")
         {
             barrilanim.SetTrigger("explodiu");
-            Instantiate(someplosao, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(someplosao, Vector3.zero, Quaternion.identity);
             destroitempo = true;
         }
         if (collision.gameObject.tag == "explosaoinimigo")
         {
             barrilanim.SetTrigger("explodiu");
-            Instantiate(someplosao, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(someplosao, Vector3.zero, Quaternion.identity);
             destroitempo = true;
         }
         if (collision.gameObject.tag == "tiroinimigo")
         {
             barrilanim.SetTrigger("explodiu");
-            Instantiate(someplosao, new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(someplosao, Vector3.zero, Quaternion.identity);
             destroitempo = true;
         }
         

@@ -25,7 +25,7 @@ public class caixabarril : MonoBehaviour
                     btbarril.amobarril += 2;
                     pegou = true;
                 }
-                Instantiate(municaosom, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(municaosom, Vector3.zero, Quaternion.identity);
                 Destroy(gameObject);
             }
             

@@ -27,7 +27,7 @@ public class caixamunicao : MonoBehaviour
                     controles.amolaser += 3;
                     pegou = true;
                 }
-                Instantiate(municaosom, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(municaosom, Vector3.zero, Quaternion.identity);
                 Destroy(gameObject);
             }
             

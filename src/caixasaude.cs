@@ -25,7 +25,7 @@ public class caixasaude : MonoBehaviour
                     Player.vida += 2;
                     pegou = true;
                 }
-                Instantiate(saudesom, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(saudesom, Vector3.zero, Quaternion.identity);
                 Destroy(gameObject);
             }
             

@@ -35,7 +35,7 @@ public class cima : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             z = personagem.transform.localPosition.z;
             z += Time.deltaTime * speed;
             personagem.transform.localPosition = new Vector3(personagem.transform.localPosition.x, personagem.transform.localPosition.y, z);
-            personagem.transform.localEulerAngles = new Vector3(0, 0, 0);
+            personagem.transform.localEulerAngles = Vector3.zero;
             personagemanim.ResetTrigger("idle");
             personagemanim.SetTrigger("andando");
         }
