@@ -76,7 +76,7 @@ public class baixo : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     public void atirar()
     {
-        GameObject disparo = Instantiate(tiro, new Vector3(lugartiro.transform.position.x , lugartiro.transform.position.y , lugartiro.transform.position.z), Quaternion.identity);
+        GameObject disparo = Instantiate(tiro, lugartiro.transform.position, Quaternion.identity);
         disparo.transform.localScale = new Vector3(.21f,.06f,.13f);
         StartCoroutine(tempoluz());
     }

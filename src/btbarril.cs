@@ -59,7 +59,7 @@ public class btbarril : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     tiros.clip = Resources.Load<AudioClip>("dropbarril");
                     tiros.Play();
                     GameObject atirei = Instantiate(barril);
-                    atirei.transform.position = new Vector3(direcao.transform.position.x, direcao.transform.position.y, direcao.transform.position.z);
+                    atirei.transform.position = direcao.transform.position;
                     amobarril--;
                 }
                 
@@ -82,7 +82,7 @@ public class btbarril : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     tiros.clip = Resources.Load<AudioClip>("dropbarril");
                     tiros.Play();
                     GameObject atirei = Instantiate(barril);
-                    atirei.transform.position = new Vector3(direcao.transform.position.x, direcao.transform.position.y, direcao.transform.position.z);
+                    atirei.transform.position = direcao.transform.position;
                     amobarril--;
                 }
             }
